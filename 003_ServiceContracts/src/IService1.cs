@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.ServiceModel;
 using System.ServiceModel.Web;
 
@@ -19,6 +20,17 @@ namespace ServiceContracts
         [WebGet(UriTemplate = IService1Uri.GetComplexData)]
         [OperationContract]
         List<InfoItem> GetComplexData();
+
+        /// <summary>
+        /// Plug-ins fetch these policy files from the site root before making cross-domain calls.
+        /// </summary>
+        [OperationContract]
+        [WebGet(UriTemplate = "/clientaccesspolicy.xml")]
+        System.IO.Stream GetSilverlightPolicy();
+
+        [WebGet(UriTemplate = "/crossdomain.xml")]
+        [OperationContract]
+        Stream GetFlashPolicy();
     }
 
     /// <summary>

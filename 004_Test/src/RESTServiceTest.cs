@@ -5,6 +5,7 @@ using System.Threading;
 using System;
 using ServiceContracts;
 using System.Collections.Generic;
+using System.Xml;
 using WCFService;
 
 namespace Test
@@ -171,6 +172,20 @@ namespace Test
 			// Only the count is checked here; the item contents are checked in
 			// CanGetComplexDataRaw.
 			Assert.AreEqual(5, list.Count);
+		}
+
+		[TestMethod]
+		public void CanGetPolicyFiles()
+		{
+			var silverlight = new XmlDocument();
+			silverlight.LoadXml(RESTUtil.GetRawResponse(endPoint + "/clientaccesspolicy.xml"));
+			var policy = silverlight.SelectSingleNode("/access-policy/cross-domain-access/policy");
+			Assert.AreEqual("*", policy.SelectSingleNode("allow-from[@http-request-headers='*']/domain/@uri").Value);
+			Assert.AreEqual("true", policy.SelectSingleNode("grant-to/resource[@path='/']/@include-subpaths").Value);
+
+			var flash = new XmlDocument();
+			flash.LoadXml(RESTUtil.GetRawResponse(endPoint + "/crossdomain.xml"));
+			Assert.AreEqual("*", flash.SelectSingleNode("/cross-domain-policy/allow-access-from/@domain").Value);
 		}
 	}
 }
