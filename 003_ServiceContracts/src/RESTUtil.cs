@@ -26,44 +26,58 @@ namespace ServiceContracts
         {
             AutoResetEvent waiter = new AutoResetEvent(false);
             string result = null;
+            Exception error = null;
 
             // Turns the asynchronous request into a blocking call by signalling the waiter once
-            // the body is read.
+            // the body is read or the request has failed.
             GetRawResponseAsync(uri, delegate (string response)
             {
                 result = response;
                 waiter.Set();
+            }, delegate (Exception failure)
+            {
+                error = failure;
+                waiter.Set();
             });
 
-            // Blocks the caller until the callback runs; if the request throws in the callback,
-            // Set is never called and this waits forever.
+            // Blocks the caller until either callback runs; a failure is thrown to the caller.
             waiter.WaitOne();
+            if (error != null)
+                throw error;
 
             return result;
         }
-        public static void GetRawResponseAsync(string uri, Action<string> CompleteAction)
+        public static void GetRawResponseAsync(string uri, Action<string> CompleteAction, Action<Exception> ErrorAction = null)
         {
             var req = WebRequest.Create(uri);
 
-            req.BeginGetResponse(RespCallback, new GetRawResponseState() { Request = req, CompleteAction = CompleteAction });
+            req.BeginGetResponse(RespCallback, new GetRawResponseState() { Request = req, CompleteAction = CompleteAction, ErrorAction = ErrorAction });
         }
         private static void RespCallback(IAsyncResult asynchronousResult)
         {
             var state = (GetRawResponseState)asynchronousResult.AsyncState;
 
-            // EndGetResponse throws here on HTTP error statuses, inside the callback thread rather
-            // than to the caller.
-            var stream = state.Request.EndGetResponse(asynchronousResult).GetResponseStream();
-
-            using (var reader = new StreamReader(stream))
+            // EndGetResponse throws here on network errors and HTTP error statuses; the failure
+            // goes to ErrorAction when the caller gave one.
+            try
             {
-                state.CompleteAction(reader.ReadToEnd());
+                var stream = state.Request.EndGetResponse(asynchronousResult).GetResponseStream();
+
+                using (var reader = new StreamReader(stream))
+                {
+                    state.CompleteAction(reader.ReadToEnd());
+                }
+            }
+            catch (Exception e) when (state.ErrorAction != null)
+            {
+                state.ErrorAction(e);
             }
         }
         private class GetRawResponseState
         {
             public WebRequest Request { get; set; }
             public Action<string> CompleteAction { get; set; }
+            public Action<Exception> ErrorAction { get; set; }
         }
 
         public static T XMLToObject<T>(string XMLString)

@@ -5,6 +5,7 @@ using System.Threading;
 using System;
 using ServiceContracts;
 using System.Collections.Generic;
+using System.Net;
 using System.Xml;
 using WCFService;
 
@@ -113,6 +114,13 @@ namespace Test
 			// The plain string result is wrapped in an XML string element with the serialization
 			// namespace, so the comparison needs that exact markup.
 			Assert.AreEqual("<string xmlns=\"http://schemas.microsoft.com/2003/10/Serialization/\">You entered: 47</string>", s);
+		}
+
+		[TestMethod]
+		public void GetRawResponseThrowsOnErrorStatus()
+		{
+			var error = Assert.ThrowsExactly<WebException>(() => RESTUtil.GetRawResponse(endPoint + "/nothing"));
+			Assert.AreEqual(HttpStatusCode.NotFound, ((HttpWebResponse)error.Response).StatusCode);
 		}
 
 		[TestMethod]
