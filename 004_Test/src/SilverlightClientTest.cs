@@ -1,7 +1,9 @@
 extern alias Silverlight;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using System.Collections.Generic;
+using System.Net;
 using System.Threading;
+using System.Threading.Tasks;
 using Silverlight::SilverlightClient;
 using Silverlight::SilverlightPlugin;
 using Silverlight::System.Windows;
@@ -42,6 +44,20 @@ namespace Test
 			var items = (List<Silverlight::ServiceContracts.InfoItem>)grid.ItemsSource;
 			Assert.AreEqual(5, items.Count);
 			Assert.AreEqual("Number 5", items[4].Description);
+		}
+
+		[TestMethod]
+		public void FailureReachesUnhandledException()
+		{
+			// Stops the host, so nothing answers at the address.
+			base.Cleanup();
+			var app = new App();
+			var reported = new TaskCompletionSource<System.Exception>();
+			app.UnhandledException += (sender, e) => reported.TrySetResult(e.ExceptionObject);
+			Plugin.Start(app);
+
+			Assert.IsTrue(reported.Task.Wait(10000));
+			Assert.IsInstanceOfType(reported.Task.Result, typeof(WebException));
 		}
 	}
 }

@@ -18,53 +18,69 @@ namespace ServiceContracts
         {
             return XMLToObject<T>(GetRawResponse(endpoint + "/" + uri));
         }
-        public static void GetListAsync<T>(string endpoint, string uri, Action<List<T>> CompleteAction)
+        public static void GetListAsync<T>(string endpoint, string uri, Action<List<T>> CompleteAction, Action<Exception> ErrorAction = null)
         {
-            GetAsync<List<T>>(endpoint, uri, CompleteAction);
+            GetAsync<List<T>>(endpoint, uri, CompleteAction, ErrorAction);
         }
-        public static void GetAsync<T>(string endpoint, string uri, Action<T> CompleteAction)
+        public static void GetAsync<T>(string endpoint, string uri, Action<T> CompleteAction, Action<Exception> ErrorAction = null)
         {
             GetRawResponseAsync(endpoint + "/" + uri, response =>
             {
                 CompleteAction(XMLToObject<T>(response));
-            });
+            }, ErrorAction);
         }
         public static string GetRawResponse(string uri)
         {
-            // Blocks the calling thread until the response callback has stored the body and
-            // signalled.
+            // Blocks the calling thread until the response callback has stored the body or the
+            // failure and signalled; a failure is thrown to the caller.
             AutoResetEvent waiter = new AutoResetEvent(false);
             string result = null;
+            Exception error = null;
             GetRawResponseAsync(uri, response =>
             {
                 result = response;
                 waiter.Set();
+            }, failure =>
+            {
+                error = failure;
+                waiter.Set();
             });
             waiter.WaitOne();
+            if (error != null)
+                throw error;
             return result;
         }
 
-        public static void GetRawResponseAsync(string uri, Action<string> CompleteAction)
+        public static void GetRawResponseAsync(string uri, Action<string> CompleteAction, Action<Exception> ErrorAction = null)
         {            
             WebRequest request = WebRequest.Create(uri);
-            request.BeginGetResponse(new AsyncCallback(RespCallback), new GetRawResponseState() { Request = request,CompleteAction= CompleteAction});
+            request.BeginGetResponse(new AsyncCallback(RespCallback), new GetRawResponseState() { Request = request,CompleteAction= CompleteAction,ErrorAction= ErrorAction});
         }
         static void RespCallback(IAsyncResult asynchronousResult)
         {
             GetRawResponseState state = (GetRawResponseState)asynchronousResult.AsyncState;
-            // If the request fails, EndGetResponse throws here and CompleteAction is never called.
-            Stream result = state.Request.EndGetResponse(asynchronousResult).GetResponseStream();
-            using (StreamReader streamReader1 = new StreamReader(result))
+            // If the request fails, EndGetResponse throws here and the failure goes to ErrorAction
+            // when the caller gave one.
+            try
             {
-                // The callback runs on the response thread, and the stream is disposed only after
-                // it returns.
-                state.CompleteAction(streamReader1.ReadToEnd());
+                Stream result = state.Request.EndGetResponse(asynchronousResult).GetResponseStream();
+                using (StreamReader streamReader1 = new StreamReader(result))
+                {
+                    // The callback runs on the response thread, and the stream is disposed only after
+                    // it returns.
+                    state.CompleteAction(streamReader1.ReadToEnd());
+                }
+            }
+            catch (Exception e) when (state.ErrorAction != null)
+            {
+                state.ErrorAction(e);
             }
         }
         private class GetRawResponseState
         {
             public WebRequest Request { get; set; }
             public Action<string> CompleteAction { get; set; }
+            public Action<Exception> ErrorAction { get; set; }
         }
         public static T XMLToObject<T>(string XMLString)
         {

@@ -16,13 +16,19 @@ namespace SilverlightClient
         private void MainPage_Loaded(object sender, RoutedEventArgs e)
         {
             // The reply arrives on a background thread, so the grid is only updated through the
-            // dispatcher.
+            // dispatcher; a failure is thrown there, so the App's UnhandledException reports it.
             ServiceContracts.RESTUtil.GetListAsync<ServiceContracts.InfoItem>("http://localhost:2890","infoitem",list =>
                 {
                     this.Dispatcher.BeginInvoke(() =>
                     {
                         dataGrid.ItemsSource = list;
                     });       
+                }, error =>
+                {
+                    this.Dispatcher.BeginInvoke(() =>
+                    {
+                        throw error;
+                    });
                 });
         }
     }
