@@ -19,6 +19,7 @@ namespace Test
 		private AutoResetEvent startedFlag = new AutoResetEvent(false);
 		private string endPoint = "net.tcp://localhost:7639";
 		protected IService1 client = null;
+		private ChannelFactory<IService1> chanFac = null;
 
 		#endregion
 
@@ -67,7 +68,7 @@ namespace Test
 			startedFlag.WaitOne();
 
 			// Now open a channel to that crazy service
-			ChannelFactory<IService1> chanFac = new ChannelFactory<IService1>(new NetTcpBinding(), endPoint);
+			chanFac = new ChannelFactory<IService1>(new NetTcpBinding(), endPoint);
 			// The channel must use the same binding type and address as the host endpoint, or the
 			// call fails.
 			client = chanFac.CreateChannel();
@@ -79,6 +80,7 @@ namespace Test
 		{
 			// Close the client (would be a using normally)
 			((ICommunicationObject)client).Close();
+			chanFac.Close();
 
 			// This notifies the service to shut down
 			stopFlag.Set();
