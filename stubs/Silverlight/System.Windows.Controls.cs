@@ -1,4 +1,4 @@
-// Stand-in for the Silverlight plug-in's controls that 005_SilverlightClient's pages use. See README.
+// Stand-in for the Silverlight plug-in's controls that SilverlightClient's pages use. See README.
 using System;
 using System.Collections;
 using System.Linq;

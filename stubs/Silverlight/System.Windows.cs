@@ -1,4 +1,4 @@
-// Stand-in for the Silverlight plug-in's System.Windows types that 005_SilverlightClient calls;
+// Stand-in for the Silverlight plug-in's System.Windows types that SilverlightClient calls;
 // no registry serves the plug-in. See README.
 using System;
 using System.Collections.Generic;
