@@ -121,7 +121,7 @@ namespace System.Windows
     }
 }
 
-// Only imported by 005's files.
+// Only imported by SilverlightClient's files.
 namespace System.Windows.Ink
 {
 }
