@@ -18,9 +18,7 @@ namespace ServiceContracts
         }
         public static T Get<T>(string endpoint, string uri)
         {
-            string response = GetRawResponse(endpoint + "/" + uri);
-
-            return XMLToObject<T>(response);
+            return XMLToObject<T>(GetRawResponse(endpoint + "/" + uri));
         }
         public static string GetRawResponse(string uri)
         {

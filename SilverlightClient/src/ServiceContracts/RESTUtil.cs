@@ -54,7 +54,7 @@ namespace ServiceContracts
         public static void GetRawResponseAsync(string uri, Action<string> CompleteAction, Action<Exception> ErrorAction = null)
         {            
             WebRequest request = WebRequest.Create(uri);
-            request.BeginGetResponse(new AsyncCallback(RespCallback), new GetRawResponseState() { Request = request,CompleteAction= CompleteAction,ErrorAction= ErrorAction});
+            request.BeginGetResponse(RespCallback, new GetRawResponseState() { Request = request,CompleteAction= CompleteAction,ErrorAction= ErrorAction});
         }
         static void RespCallback(IAsyncResult asynchronousResult)
         {
@@ -64,11 +64,11 @@ namespace ServiceContracts
             try
             {
                 Stream result = state.Request.EndGetResponse(asynchronousResult).GetResponseStream();
-                using (StreamReader streamReader1 = new StreamReader(result))
+                using (StreamReader streamReader = new StreamReader(result))
                 {
                     // The callback runs on the response thread, and the stream is disposed only after
                     // it returns.
-                    state.CompleteAction(streamReader1.ReadToEnd());
+                    state.CompleteAction(streamReader.ReadToEnd());
                 }
             }
             catch (Exception e) when (state.ErrorAction != null)
