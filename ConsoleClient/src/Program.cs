@@ -9,7 +9,7 @@ namespace ConsoleClient
         {
             // Blocks until the service answers; Main has no handling, so an unreachable service
             // ends the program.
-            var items = RESTUtil.GetList<InfoItem>("http://localhost:2890", "infoitem");
+            var items = RESTUtil.GetList<InfoItem>("http://localhost:2890", IService1Uri.GetComplexData);
 
             foreach (var item in items)
             {

@@ -17,7 +17,7 @@ namespace SilverlightClient
         {
             // The reply arrives on a background thread, so the grid is only updated through the
             // dispatcher; a failure is thrown there, so the App's UnhandledException reports it.
-            ServiceContracts.RESTUtil.GetListAsync<ServiceContracts.InfoItem>("http://localhost:2890","infoitem",list =>
+            ServiceContracts.RESTUtil.GetListAsync<ServiceContracts.InfoItem>("http://localhost:2890",ServiceContracts.IService1Uri.GetComplexData,list =>
                 {
                     this.Dispatcher.BeginInvoke(() =>
                     {
